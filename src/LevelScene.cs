@@ -28,10 +28,10 @@ public class LevelScene : MonoBehaviour {
 	int GameIndex = 1;
 	public bool showAd =  true;
 	/// <summary>
-	/// Static so the level screen's SceneManager can read which level was chosen after the scene
-	/// load.
+	/// The chosen level, stored once in MainMenuHandler.levelSelected, so the game scene's
+	/// SceneManager and GUIGameScene read the same level after the scene load.
 	/// </summary>
-	public static int currentScene = 1;
+	public static int currentScene { get { return MainMenuHandler.levelSelected; } set { MainMenuHandler.levelSelected = value; } }
 	LTRect LevelButton;
 	
 	
@@ -65,8 +65,8 @@ public class LevelScene : MonoBehaviour {
 	}
 	void OnGUI()
 	{
-		// Draws nothing until another script sets showLevelScene. Each button click clears it
-		// again.
+		// Draws nothing until MainMenuHandler sets showLevelScene as the main menu starts. Each
+		// button click clears it again.
 		if(showLevelScene == false)
 			return;
 		animation.Stop();

@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Level picker that writes its own static levelSelected and loads the game scene.
+/// Level picker that writes the chosen level and loads the game scene.
 /// </summary>
 public class LevelSelection : MonoBehaviour {
 	int w,h;
 	/// <summary>
-	/// Separate from MainMenuHandler.levelSelected, which the game scene reads for targets and
+	/// Stored in MainMenuHandler.levelSelected, which the game scene reads for targets and
 	/// briefings.
 	/// </summary>
-	public static int levelSelected = 1;
+	public static int levelSelected { get { return MainMenuHandler.levelSelected; } set { MainMenuHandler.levelSelected = value; } }
 	private GUIStyle Dialog;
 
 	// Use this for initialization
