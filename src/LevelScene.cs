@@ -28,8 +28,8 @@ public class LevelScene : MonoBehaviour {
 	int GameIndex = 1;
 	public bool showAd =  true;
 	/// <summary>
-	/// The chosen level, stored once in MainMenuHandler.levelSelected, so the game scene's
-	/// SceneManager and GUIGameScene read the same level after the scene load.
+	/// Static so the level screen's SceneManager can read which level was chosen after the scene
+	/// load.
 	/// </summary>
 	public static int currentScene { get { return MainMenuHandler.levelSelected; } set { MainMenuHandler.levelSelected = value; } }
 	LTRect LevelButton;

@@ -123,16 +123,8 @@ namespace UnityEngine
 		public void Call(string methodName)
 		{
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (method == null)
-				return;
-			try
-			{
-				method.Invoke(this, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			if (method != null)
+				method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 	}
 
