@@ -246,7 +246,6 @@ public class GameTests
 		Assert.Equal("PauseGame (10, 570, 100, 50)", string.Join(";", Program.Buttons().Select(button => button.gameObject.name + " " + Program.ScreenRect(button))));
 		Program.Click(50, 600);
 		Assert.Equal(0, Time.timeScale);
-		Program.Frame();
 		Assert.Equal("ResumeGame", Program.Buttons().Single().gameObject.name);
 		Program.Click(50, 600);
 		Assert.Equal(1, Time.timeScale);
