@@ -200,8 +200,8 @@ public class ButtonController : MonoBehaviour
 		float diffx = 0 ;
 		if (diff > 1) {
 			// Example: on a 1920x1080 screen the aspect is 1.778 against a design of 1.5, so diff
-			// is 1.185. diffx is 0.185*1920 ≈ 355 and the offset is about 178 px.
-			diffx = (diff-1) * GetMainGameViewSize().x;		
+			// is 1.185. diffx is 0.185*1.5*1080 = 300, the width beyond 1620 px, and the offset is 150 px.
+			diffx = (diff-1) * designAspect * GetMainGameViewSize().y;		
 		}
 		return ((value * GetMainGameViewSize().y )/ (designHeight)) + ( (diffx)/2) ;
 	}

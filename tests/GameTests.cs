@@ -264,11 +264,11 @@ public class GameTests
 			levels.SetUseHoverImage(true);
 			levels.hoverTexture = new Texture2D { name = "hover" };
 			Program.Frame();
-			Assert.Equal("(231, 648, 72, 72)", Program.ScreenRect(site.guiTexture).ToString());
+			Assert.Equal("(213, 648, 72, 72)", Program.ScreenRect(site.guiTexture).ToString());
 			site.gameObject.SendMessage("OnMouseEnter");
 			levels.gameObject.SendMessage("OnMouseEnter");
 			Program.Frame();
-			Assert.Equal("(227, 644, 79, 79)", Program.ScreenRect(site.guiTexture).ToString());
+			Assert.Equal("(209, 644, 79, 79)", Program.ScreenRect(site.guiTexture).ToString());
 			Assert.Equal("hover", levels.guiTexture.texture.name);
 			Assert.Equal("", Output(() => site.gameObject.SendMessage("OnMouseDown")));
 			Assert.Equal("open URL http://localhost/\n", Output(() => site.gameObject.SendMessage("OnMouseUp")));
