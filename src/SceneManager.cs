@@ -152,9 +152,9 @@ public class SceneManager : MonoBehaviour
 	}
 	void ClearRagdolls ()
 	{
-		GameObject[] ragdolis = GameObject.FindGameObjectsWithTag ("ragdol");
-		foreach (GameObject ragdoli in ragdolis) {
-			Destroy (ragdoli);
+		GameObject[] ragdolls = GameObject.FindGameObjectsWithTag ("ragdol");
+		foreach (GameObject ragdoll in ragdolls) {
+			Destroy (ragdoll);
 		}
 	}
 	void disableScripts()
