@@ -212,8 +212,6 @@ public class ButtonController : MonoBehaviour
 		float aspect = GetMainGameViewSize().x / GetMainGameViewSize().y;
 		float diff = aspect / designAspect;
 		Debug.Log ("diffy: " + diff);
-		float diffy = 0;
-		diffy = (diff-1) * GetMainGameViewSize().y;		
 		
 		return ((value * GetMainGameViewSize().y )/ (designHeight));
 	}
